@@ -1,0 +1,17 @@
+namespace Terraria
+{
+    public class Daring_Dos_Mask_of_Dangers_Item
+    {
+        #region Describtions
+
+        /// <summary>
+        /// Stores the given item reference as is; null is not rejected here.
+        /// </summary>
+        public Daring_Dos_Mask_of_Dangers_Item(Item item)
+        {
+            this.item = item;
+        }
+        public Item item;
+        #endregion Describtions
+    }
+}

@@ -1,0 +1,17 @@
+namespace Terraria
+{
+    public class Raritys_Gem_Finder_2000_Item
+    {
+        #region Describtions
+
+        /// <summary>
+        /// The item is stored by reference, not copied; null passes through unchecked.
+        /// </summary>
+        public Raritys_Gem_Finder_2000_Item(Item item)
+        {
+            this.item = item;
+        }
+        public Item item;
+        #endregion Describtions
+    }
+}
