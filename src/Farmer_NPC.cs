@@ -224,7 +224,7 @@ namespace Terraria
 			private bool CanPlaceFourth(Item mouseItem)
 			{
 				Item[] slots = Config.npcInterface.itemSlots;
-				if (mouseItem.stack > 0 && !mouseItem.name.Equals(slots[1].name))
+				if (mouseItem.stack > 0 && !mouseItem.name.Equals(slots[3].name))
 				{
 					return false;
 				}
