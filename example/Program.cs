@@ -75,7 +75,8 @@ for (string line; (line = Console.ReadLine()) != null; )
 	if (Host.open != null)
 		Console.WriteLine("Window at " + Host.open.location + ": " + string.Join(" | ", Host.open.texts) + "; slots: " + string.Join(", ", Host.open.itemSlots.Select(Show)));
 	if (Host.hand.stack > 0) Console.WriteLine("Hand: " + Show(Host.hand));
-	if (Show(Host.Music()) != music) Console.WriteLine("Music: " + (music = Show(Host.Music())));
+	string now = Show(Host.Music());
+	if (now != music) Console.WriteLine("Music: " + (music = now));
 }
 
 static string Show(object thing) => thing switch

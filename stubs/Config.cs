@@ -46,8 +46,7 @@ namespace Terraria
 					if (def[0] == "npc") npcDefs.byName[def[1]] = new NPC { type = npcDefs.byName.Count + 1, name = def[1] };
 				}
 			}
-			Type generic = mod.GetType("Terraria.ModGeneric");
-			Host.Call(generic, Activator.CreateInstance(generic), "OnLoad");
+			Host.Hook(Activator.CreateInstance(mod.GetType("Terraria.ModGeneric")), "OnLoad");
 		}
 
 		// The mod's class for a definition: spaces become '_', apostrophes are dropped and the suffix follows.

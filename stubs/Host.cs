@@ -20,6 +20,12 @@ namespace Terraria
 			return method?.Invoke(method.IsStatic ? null : code, args);
 		}
 
+		// Calls a hook by name on the class of the instance that the host made.
+		public static object Hook(object code, string hook, params object[] args)
+		{
+			return Call(code.GetType(), code, hook, args);
+		}
+
 		public static Item Make(int count, string name)
 		{
 			Item item = new Item();
@@ -50,7 +56,7 @@ namespace Terraria
 				if (NPC.AnyNPCs(def.type) || !(bool)Call(type, null, "TownSpawn")) continue;
 				NPC npc = new NPC { type = def.type, name = def.name, active = true };
 				npc.code = Activator.CreateInstance(type, npc);
-				npc.displayName = (string)Call(type, npc.code, "SetName");
+				npc.displayName = (string)Hook(npc.code, "SetName");
 				Main.npc.Add(npc);
 				moved.Add(npc);
 			}
@@ -66,15 +72,15 @@ namespace Terraria
 		public static string Talk(string name)
 		{
 			NPC npc = Living(name);
-			object button = Call(npc.code.GetType(), npc.code, "ChatFuncName");
-			return Call(npc.code.GetType(), npc.code, "Chat") + (button == null ? "" : " [" + button + "]");
+			object button = Hook(npc.code, "ChatFuncName");
+			return Hook(npc.code, "Chat") + (button == null ? "" : " [" + button + "]");
 		}
 
 		public static void Button(string name)
 		{
 			NPC npc = Living(name);
 			if (npc.code.GetType().GetMethod("ChatFunc") == null) throw new Exception(name + " has no chat button");
-			Call(npc.code.GetType(), npc.code, "ChatFunc");
+			Hook(npc.code, "ChatFunc");
 			open = Config.npcInterface;
 		}
 
@@ -82,7 +88,7 @@ namespace Terraria
 		{
 			NPC npc = Living(name);
 			Chest chest = new Chest();
-			Call(npc.code.GetType(), npc.code, "SetupShop", chest);
+			Hook(npc.code, "SetupShop", chest);
 			return chest.item.Where(i => i.stack > 0).ToList();
 		}
 
@@ -141,7 +147,7 @@ namespace Terraria
 		{
 			object code = Activator.CreateInstance(Config.ClassOf(name, "_Tile") ?? throw new Exception("No tile is named " + name));
 			Cover(x, y, name, code);
-			Call(code.GetType(), code, "Initialize");
+			Hook(code, "Initialize");
 		}
 
 		static Tile At(int x, int y)
@@ -153,7 +159,7 @@ namespace Terraria
 		public static void Use(int x, int y)
 		{
 			Tile tile = At(x, y);
-			Call(tile.code.GetType(), tile.code, "UseTile", Main.player[0], x, y);
+			Hook(tile.code, "UseTile", Main.player[0], x, y);
 			open = Config.tileInterface;
 		}
 
@@ -161,7 +167,7 @@ namespace Terraria
 		public static bool Mine(int x, int y)
 		{
 			Tile tile = At(x, y);
-			if (!(bool)Call(tile.code.GetType(), tile.code, "CanDestroyTile", x, y)) return false;
+			if (!(bool)Hook(tile.code, "CanDestroyTile", x, y)) return false;
 			Cover(x - tile.frameX, y - tile.frameY, tile.name, null);
 			return true;
 		}
