@@ -4,9 +4,6 @@ namespace Terraria
     {
         #region Describtions
 
-        /// <summary>
-        /// Stores the given item reference as is; null is not rejected here.
-        /// </summary>
         public Daring_Dos_Mask_of_Dangers_Item(Item item)
         {
             this.item = item;

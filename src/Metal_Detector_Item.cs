@@ -8,9 +8,6 @@ namespace Terraria
         {
             this.item = item;
         }
-        /// <summary>
-        /// Public and writable, so the item can be replaced after construction.
-        /// </summary>
         public Item item;
         #endregion Describtions
     }

@@ -4,9 +4,6 @@ namespace Terraria
     {
         #region Describtions
 
-        /// <summary>
-        /// The item is stored by reference, not copied; null passes through unchecked.
-        /// </summary>
         public Raritys_Gem_Finder_2000_Item(Item item)
         {
             this.item = item;
